@@ -149,6 +149,7 @@ public class CsOwl : MonoBehaviour {
                     Tfire = Instantiate(TextBox, TextBoxPosition.position, TextBoxPosition.rotation).gameObject;
                     Dfire = Instantiate(Dialogue, DIaloguePosition.position, DIaloguePosition.rotation).gameObject;
                     PageText(1);
+                    ModeCount = 0;
                     OwlMotion = true;
                 }
                 else

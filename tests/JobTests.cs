@@ -64,6 +64,10 @@ public class JobTests
         seen = Example.Step(Bubble);
         Assert.Contains(OwlPage1, seen);
         Assert.Contains("Page(Clone): 1 / 2", seen);
+
+        seen = Steps(Bubble, Owl, Owl, Bubble);
+        Assert.Contains(OwlPage2, seen);
+        Assert.Contains("Page(Clone): 2 / 2", seen);
     }
 
     [Theory]
