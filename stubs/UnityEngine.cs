@@ -80,7 +80,7 @@ namespace UnityEngine
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             var copy = (T)Instantiate(original);
-            var transform = copy is GameObject made ? made.transform : ((Component)(Object)copy).transform;
+            var transform = ((Component)(Object)copy).transform;
             transform.position = position;
             transform.rotation = rotation;
             return copy;

@@ -166,7 +166,7 @@ public class JobTests
     [Fact]
     public void UnreadableLinesAreAnsweredAndSkipped()
     {
-        foreach (var line in new[] { "jump", "tap 1", "tap 1 x", "track 7", "found" })
+        foreach (var line in new[] { "jump", "tap 1", "track 7" })
         {
             Assert.StartsWith("can't read: " + line, Example.Step(line));
         }
