@@ -20,7 +20,7 @@ public class CsCloud : MonoBehaviour, ICloudRecoEventHandler
     private GameObject Tfire;
    
     #endregion //PUBLIC_MEMBER_VARIABLES
-    #region IEditorCloudRecoEventHandler_IMPLEMENTATION
+    #region ICloudRecoEventHandler_IMPLEMENTATION
    
     private string mTargetMetadata = "";
     private ObjectTracker mImageTracker;
@@ -92,14 +92,13 @@ public class CsCloud : MonoBehaviour, ICloudRecoEventHandler
     public void OnNewSearchResult(TargetFinder.TargetSearchResult targetSearchResult)
     {
         // Duplicate the ImageTargetBehaviour that is already in the scene to represent the new result
-        GameObject newImageTargetTemplate = (GameObject)Instantiate(ImageTargetTemplate.gameObject);
+        GameObject newImageTargetTemplate = Instantiate(ImageTargetTemplate.gameObject);
 
         // We extract the meta data here.
         string metaData = targetSearchResult.MetaData;
 
         // Enable the new result with the same ImageTargetBehaviour:
-        ImageTargetAbstractBehaviour imageTargetAbstractBehaviour =
-            mImageTracker.TargetFinder.EnableTracking (targetSearchResult, newImageTargetTemplate);
+        mImageTracker.TargetFinder.EnableTracking (targetSearchResult, newImageTargetTemplate);
 
 
         Debug.Log("Metadata value is " + metaData);
@@ -125,5 +124,5 @@ public class CsCloud : MonoBehaviour, ICloudRecoEventHandler
             mCloudRecoBehaviour.CloudRecoEnabled = true;
         }
     }
-    #endregion //IEditorCloudRecoEventHandler_IMPLEMENTATION
+    #endregion //ICloudRecoEventHandler_IMPLEMENTATION
 }

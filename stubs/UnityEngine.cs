@@ -61,9 +61,9 @@ namespace UnityEngine
             return Engine.Scene.SelectMany(o => o.components.OfType<T>()).ToArray();
         }
 
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
-            var source = original as GameObject ?? ((Component)original).gameObject;
+            var source = original as GameObject ?? ((Component)(Object)original).gameObject;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             for (int i = 0; i < source.components.Count; i++)
             {
@@ -74,12 +74,12 @@ namespace UnityEngine
                     field.SetValue(to, field.GetValue(from));
                 }
             }
-            return original is GameObject ? copy : copy.components[source.components.IndexOf((Component)original)];
+            return (T)(original is GameObject ? copy : (Object)copy.components[source.components.IndexOf((Component)(Object)original)]);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var copy = (T)Instantiate(original);
+            var copy = Instantiate(original);
             var transform = ((Component)(Object)copy).transform;
             transform.position = position;
             transform.rotation = rotation;
