@@ -73,7 +73,7 @@ public class CsOwl : MonoBehaviour {
 	}
 	void Update() {
         #region 텍스트 Length를 체크
-        // Splitting only happens while text is longer than 10 characters; TT empties text, so the
+        // Splitting only happens while text is longer than 10 characters; SplitText empties text, so the
         // split runs once per new text.
         if (text.Length > 10)
         {
@@ -106,7 +106,7 @@ public class CsOwl : MonoBehaviour {
         }
         else if (text.Length > 10)
         {
-            TT();
+            SplitText();
         }
     }
     #endregion 텍스트 Length를 체크
@@ -123,7 +123,7 @@ public class CsOwl : MonoBehaviour {
         {
             if (hit.transform.tag == "DIALOGUE")
             {
-                hitDiatlogue();
+                hitDialogue();
             }
             if (hit.transform.tag == "OWL")
             {
@@ -168,10 +168,10 @@ public class CsOwl : MonoBehaviour {
 
 
     #region 텍스트 Length를 체크
-    private void TT()
+    private void SplitText()
     {
        
-            bool whetherTT = false; //나머지가 나오는지 체크
+            bool hasRemainder = false; //나머지가 나오는지 체크
             TextLength = true;
 
             #region 글자수별로 제한을 둬서 총 3가지 TextMode로 분류
@@ -179,13 +179,13 @@ public class CsOwl : MonoBehaviour {
             // negative otherwise, e.g. 57 gives 50 - 57 = -7 and 6 lines.
             if ((((text.Length / 10) * 10) - text.Length) >= 0)
             {
-                TextSize = (int)text.Length / 10;
-                whetherTT = false;
+                TextSize = text.Length / 10;
+                hasRemainder = false;
             }
             else if ((((text.Length / 10) * 10) - text.Length) < 0)
             {
-                TextSize = (int)text.Length / 10 + 1;
-                whetherTT = true;
+                TextSize = text.Length / 10 + 1;
+                hasRemainder = true;
             }
             for (int i = 0; i < TextSize; i++)
             {
@@ -197,7 +197,7 @@ public class CsOwl : MonoBehaviour {
                     // Made again on every loop pass, so only the current line survives in arrText;
                     // the lines kept are those added to total, total2 and total3.
                     arrText = new string[5];
-                    if (whetherTT == true && i == TextSize - 1)
+                    if (hasRemainder == true && i == TextSize - 1)
                     {
                         // The last, shorter line takes the remainder, e.g. 57 characters gives a
                         // final line of 7.
@@ -218,7 +218,7 @@ public class CsOwl : MonoBehaviour {
                 {
                     TextMode = 2;
                     arrText = new string[10];
-                    if (whetherTT == true && i == TextSize - 1)
+                    if (hasRemainder == true && i == TextSize - 1)
                     {
                         arrText[i] = text.Substring(i * 10, text.Length - (i * 10));
                         total2 += arrText[i] + "\n";
@@ -244,7 +244,7 @@ public class CsOwl : MonoBehaviour {
                 {
                     TextMode = 3;
                     arrText = new string[15];
-                    if (whetherTT == true && i == TextSize - 1)
+                    if (hasRemainder == true && i == TextSize - 1)
                     {
                         arrText[i] = text.Substring(i * 10, text.Length - (i * 10));
                         total3 += arrText[i] + "\n";
@@ -275,13 +275,13 @@ public class CsOwl : MonoBehaviour {
             }
             #endregion
 
-        // Clearing text stops Update from calling TT again on the next frame.
+        // Clearing text stops Update from calling SplitText again on the next frame.
         text = "";
     }
     #endregion 텍스트 Length를 체크
 
     #region 말풍선을 클릭하면 작동
-    private void hitDiatlogue()
+    private void hitDialogue()
     {
         if (TextLength != true) //10글자 미만이라면
         {
