@@ -73,8 +73,8 @@ public class CsOwl : MonoBehaviour {
 	}
 	void Update() {
         #region 텍스트 Length를 체크
-        // Splitting only happens while text is longer than 10 characters; SplitText empties text, so the
-        // split runs once per new text.
+        // Splitting only happens while text is longer than 10 characters; SplitText empties text, so
+        // the split runs once per new text.
         if (text.Length > 10)
         {
             TextLengthCheck();

@@ -63,7 +63,8 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            var source = original as GameObject ?? ((Component)(Object)original).gameObject;
+            var component = original as Component;
+            var source = original as GameObject ?? component.gameObject;
             var copy = new GameObject(source.name + "(Clone)") { tag = source.tag };
             for (int i = 0; i < source.components.Count; i++)
             {
@@ -74,7 +75,7 @@ namespace UnityEngine
                     field.SetValue(to, field.GetValue(from));
                 }
             }
-            return (T)(original is GameObject ? copy : (Object)copy.components[source.components.IndexOf((Component)(Object)original)]);
+            return (T)(original is GameObject ? copy : (Object)copy.components[source.components.IndexOf(component)]);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
